@@ -1,0 +1,7 @@
+CREATE TABLE PATENTS (
+    PublicationDate DATETIME,
+    Patenttype INTEGER,
+    State TEXT,
+    COUNTRY TEXT,
+    PA TEXT
+);
