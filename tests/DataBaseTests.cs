@@ -79,7 +79,7 @@ public class DataBaseTests
     [Fact]
     public void GetDataSetSPCallsAFunctionWithItsParameters()
     {
-        Run("DROP TABLE IF EXISTS t_sp", "CREATE TABLE t_sp (id int, name text)", "INSERT INTO t_sp VALUES (1, 'a'), (2, 'b'), (3, 'c')",
+        Run("DROP TABLE IF EXISTS t_sp CASCADE", "CREATE TABLE t_sp (id int, name text)", "INSERT INTO t_sp VALUES (1, 'a'), (2, 'b'), (3, 'c')",
             "CREATE OR REPLACE FUNCTION f_sp(above int) RETURNS SETOF t_sp AS $$ SELECT * FROM t_sp WHERE id > above ORDER BY id $$ LANGUAGE sql");
         DataTable result = new DataBase().GetDataSetSP("f_sp", new List<CustomerParameter> { Parameter("above", DbType.Int32, 1) }).Tables[0];
         Assert.Equal(2, result.Rows.Count);
