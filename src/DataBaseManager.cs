@@ -300,7 +300,11 @@ namespace DataBaseManager
 
                 // Only whether the query returns at least one row is checked; the result is 1 or
                 // -1, never an actual count, and -1 is also returned when the query fails.
-                bool hasRows = myCommand.ExecuteReader().HasRows;
+                bool hasRows;
+                using (DbDataReader reader = myCommand.ExecuteReader())
+                {
+                    hasRows = reader.HasRows;
+                }
 
                 if (hasRows) return 1;
 
@@ -420,9 +424,9 @@ namespace DataBaseManager
         {
             try
             {
-                // Each call replaces the adapter and data set built by the constructor, so a later
-                // save works against this query instead of the original one.
-                myAdp = factory.CreateDataAdapter();
+                // Each call fills a new data set through an adapter of its own, so getdatatable and
+                // save keep the adapter and query built by the constructor.
+                DbDataAdapter myAdp = factory.CreateDataAdapter();
 
                 myAdp.SelectCommand = factory.CreateCommand();
 
@@ -457,7 +461,7 @@ namespace DataBaseManager
         {
             try
             {
-                myAdp = factory.CreateDataAdapter();
+                DbDataAdapter myAdp = factory.CreateDataAdapter();
 
                 myAdp.SelectCommand = factory.CreateCommand();
 

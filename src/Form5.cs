@@ -546,9 +546,10 @@ namespace DataBaseManager
 						}
 
 							// Month numbers 1 to 12 get short names. A null PublicationDate gives
-							// an empty EXP1, so int.Parse throws and the rest of the analysis ends
-							// in the catch block.
-							switch(int.Parse(DSM.Tables["PATENTS"].Rows[i]["EXP1"].ToString()))
+							// an empty EXP1, which is counted with its legend entry left unset.
+							int MONTH;
+							int.TryParse(DSM.Tables["PATENTS"].Rows[i]["EXP1"].ToString(), out MONTH);
+							switch(MONTH)
 							{
 								case 1:
 									Form1.STATISTIC.MonthChart.Legend[i] = "Jan"; break;

@@ -24,6 +24,8 @@ public class DataBaseTests
         DataBase db = new DataBase("SELECT id, name FROM t_save");
         DataTable dt = db.getdatatable();
         dt.Rows[0]["name"] = "new";
+        // A look-up on the same instance before saving leaves save's own query in place.
+        Assert.Equal("old", db.GetzdValue("SELECT name FROM t_save WHERE id = 1"));
         db.save();
         Assert.Equal("new", new DataBase().GetzdValue("SELECT name FROM t_save WHERE id = 1"));
     }

@@ -97,14 +97,27 @@ public class Form5Tests : IDisposable
     }
 
     [Fact]
-    public void RowWithoutDateFailsTheAnalysisAndIsLogged()
+    public void RowWithoutDateIsCountedUnlabelled()
     {
         using (SqliteConnection con = new SqliteConnection("Data Source=" + Path.Combine(DataDir, "patents.dll")))
         {
             con.Open();
             Add(con, DBNull.Value, 1, "CA", "US", "Acme");
         }
+        Assert.True(RunAnalysis().STATUS);
+        Assert.Equal(new[] { null, "Jan", "Feb", "Mar" }, Form1.STATISTIC.MonthChart.Legend);
+        Assert.Equal(new double[,] { { 1, 1, 2, 15 } }, Form1.STATISTIC.MonthChart.Value);
+    }
+
+    [Fact]
+    public void FailedQueryFailsTheAnalysisAndIsLogged()
+    {
+        using (SqliteConnection con = new SqliteConnection("Data Source=" + Path.Combine(DataDir, "patents.dll")))
+        {
+            con.Open();
+            new SqliteCommand("DROP TABLE PATENTS", con).ExecuteNonQuery();
+        }
         Assert.False(RunAnalysis().STATUS);
-        Assert.Contains("FormatException", File.ReadAllText(Form1.LogFile));
+        Assert.Contains("no such table", File.ReadAllText(Form1.LogFile));
     }
 }
