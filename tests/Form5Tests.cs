@@ -13,9 +13,8 @@ public class Form5Tests : IDisposable
     public Form5Tests()
     {
         Directory.CreateDirectory(DataDir);
-        using (SqliteConnection con = new SqliteConnection("Data Source=" + Path.Combine(DataDir, "patents.dll")))
+        using (SqliteConnection con = OpenData())
         {
-            con.Open();
             new SqliteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "patents.sql")), con).ExecuteNonQuery();
             Add(con, "2001-01-15", 1, "CA", "US", "Acme");
             Add(con, "2001-02-15", 2, " ", "US", "Acme");
@@ -33,6 +32,13 @@ public class Form5Tests : IDisposable
     {
         Directory.Delete(DataDir, true);
         File.Delete(Form1.LogFile);
+    }
+
+    static SqliteConnection OpenData()
+    {
+        SqliteConnection con = new SqliteConnection("Data Source=" + Path.Combine(DataDir, "patents.dll"));
+        con.Open();
+        return con;
     }
 
     static void Add(SqliteConnection con, object date, int type, string state, string country, string assignee)
@@ -99,9 +105,8 @@ public class Form5Tests : IDisposable
     [Fact]
     public void RowWithoutDateIsCountedUnlabelled()
     {
-        using (SqliteConnection con = new SqliteConnection("Data Source=" + Path.Combine(DataDir, "patents.dll")))
+        using (SqliteConnection con = OpenData())
         {
-            con.Open();
             Add(con, DBNull.Value, 1, "CA", "US", "Acme");
         }
         Assert.True(RunAnalysis().STATUS);
@@ -112,9 +117,8 @@ public class Form5Tests : IDisposable
     [Fact]
     public void FailedQueryFailsTheAnalysisAndIsLogged()
     {
-        using (SqliteConnection con = new SqliteConnection("Data Source=" + Path.Combine(DataDir, "patents.dll")))
+        using (SqliteConnection con = OpenData())
         {
-            con.Open();
             new SqliteCommand("DROP TABLE PATENTS", con).ExecuteNonQuery();
         }
         Assert.False(RunAnalysis().STATUS);
