@@ -490,7 +490,7 @@ namespace DataBaseManager
 				OleDbDataAdapter COUNTADPT = new OleDbDataAdapter(COUNTCOMM);
 				OleDbDataAdapter ASSADPT = new OleDbDataAdapter(ASSCOMM);
 
-				DataSet DS, DSM, DST, DSTP, DSC, DSA;
+				DataSet DS, DSM, DST, DSA, DSC, DSS;
 				try
 				{
 					DBCONN.Open();
@@ -498,18 +498,15 @@ namespace DataBaseManager
 					DS = new DataSet();
 					DSM = new DataSet();
 					DST = new DataSet();
-					DSTP = new DataSet();
-					DSC = new DataSet();
 					DSA = new DataSet();
+					DSC = new DataSet();
+					DSS = new DataSet();
 
 					YEARADPT.Fill(DS,"PATENTS");
 					MONTHADPT.Fill(DSM,"PATENTS");
 					TYPEADPT.Fill(DST,"PATENTS");
-					// DSA receives the state counts and DSTP the assignee counts. The state chart
-					// reads DSA and the assignee chart reads DSTP, so this pairing must stay
-					// matched.
-					STATEADPT.Fill(DSA,"PATENTS");
-					ASSADPT.Fill(DSTP,"PATENTS");
+					STATEADPT.Fill(DSS,"PATENTS");
+					ASSADPT.Fill(DSA,"PATENTS");
 					COUNTADPT.Fill(DSC,"PATENTS");
 					int MAXVALUE = 0;
 					int CurrentValue;
@@ -595,18 +592,18 @@ namespace DataBaseManager
 					
 						// UPDATE THE CHART FOR STATES.................
 					MAXVALUE =0;
-					Form1.STATISTIC.StateChart.OpenData(COD.Values | COD.AllocHidden,1,DSA.Tables["PATENTS"].Rows.Count);
+					Form1.STATISTIC.StateChart.OpenData(COD.Values | COD.AllocHidden,1,DSS.Tables["PATENTS"].Rows.Count);
 
-					for(i = 0; i<DSA.Tables["PATENTS"].Rows.Count; i++)
+					for(i = 0; i<DSS.Tables["PATENTS"].Rows.Count; i++)
 					{
-						CurrentValue= int.Parse(DSA.Tables["PATENTS"].Rows[i]["NUM1"].ToString());
+						CurrentValue= int.Parse(DSS.Tables["PATENTS"].Rows[i]["NUM1"].ToString());
 						Form1.STATISTIC.StateChart.Value[0, i] = CurrentValue;
 						
 						// The query already drops empty states, but whitespace-only values pass it
 						// and are shown as N/A here.
-						if(DSA.Tables["PATENTS"].Rows[i]["EXP1"].ToString().Trim()!="")
+						if(DSS.Tables["PATENTS"].Rows[i]["EXP1"].ToString().Trim()!="")
 						{
-							Form1.STATISTIC.StateChart.Legend[i] = DSA.Tables["PATENTS"].Rows[i]["EXP1"].ToString();
+							Form1.STATISTIC.StateChart.Legend[i] = DSS.Tables["PATENTS"].Rows[i]["EXP1"].ToString();
 						}
 						else
 						{
@@ -721,19 +718,19 @@ namespace DataBaseManager
 					MAXVALUE =0;
 					// Assignee rows are also sorted by count descending. This caps the chart at 15
 					// points, or fewer when fewer rows exist.
-					if(DSTP.Tables["PATENTS"].Rows.Count < RECORDS)
+					if(DSA.Tables["PATENTS"].Rows.Count < RECORDS)
 					{
-						RECORDS = DSTP.Tables["PATENTS"].Rows.Count;
+						RECORDS = DSA.Tables["PATENTS"].Rows.Count;
 					}
 					Form1.STATISTIC.FAchart.OpenData(COD.Values | COD.AllocHidden,1,RECORDS);
 
 					for(i = 0; i<RECORDS; i++)
 					{
-						CurrentValue = int.Parse(DSTP.Tables["PATENTS"].Rows[i]["NUM1"].ToString());
+						CurrentValue = int.Parse(DSA.Tables["PATENTS"].Rows[i]["NUM1"].ToString());
 						Form1.STATISTIC.FAchart.Value[0, i] = CurrentValue;
-						if(DSTP.Tables["PATENTS"].Rows[i]["EXP1"].ToString().Trim()!="")
+						if(DSA.Tables["PATENTS"].Rows[i]["EXP1"].ToString().Trim()!="")
 						{
-							Form1.STATISTIC.FAchart.Legend[i] = DSTP.Tables["PATENTS"].Rows[i]["EXP1"].ToString();
+							Form1.STATISTIC.FAchart.Legend[i] = DSA.Tables["PATENTS"].Rows[i]["EXP1"].ToString();
 						}
 						else
 						{
