@@ -219,7 +219,7 @@ namespace DataBaseManager
 			this.C5.TabIndex = 10;
 			this.C5.TabStop = false;
 			this.C5.Visible = false;
-			this.C5.Click += new System.EventHandler(this.pictureBox6_Click);
+			this.C5.Click += new System.EventHandler(this.C5_Click);
 			// 
 			// C4
 			// 
@@ -394,7 +394,7 @@ namespace DataBaseManager
 		}
 		#endregion
 
-		private void pictureBox6_Click(object sender, System.EventArgs e)
+		private void C5_Click(object sender, System.EventArgs e)
 		{
 		
 		}
