@@ -300,13 +300,10 @@ namespace DataBaseManager
 
                 // Only whether the query returns at least one row is checked; the result is 1 or
                 // -1, never an actual count, and -1 is also returned when the query fails.
-                bool hasRows;
                 using (DbDataReader reader = myCommand.ExecuteReader())
                 {
-                    hasRows = reader.HasRows;
+                    if (reader.HasRows) return 1;
                 }
-
-                if (hasRows) return 1;
 
                 return -1;
             }
@@ -343,11 +340,9 @@ namespace DataBaseManager
 
                 myCommand.CommandText = sql;
 
-                object o = myCommand.ExecuteScalar();
-
                 // Convert.ToInt32 turns a null result into 0 and throws on a DBNull result, so a
                 // query returning no row yields id 0.
-                id = Convert.ToInt32(o);
+                id = Convert.ToInt32(myCommand.ExecuteScalar());
 
                 Close();
 
